@@ -55,6 +55,12 @@ public partial class AdminArea : System.Web.UI.Page {
         e.NewValues.Remove("ID");
     }
 
+    protected void appointmentDataSource2_Inserting(object sender, SqlDataSourceCommandEventArgs e)
+    {
+        // Opened here, the connection stays open after the insert for the @@IDENTITY query in the
+        // Inserted handler, which closes it.
+        e.Command.Connection.Open();
+    }
     protected void appointmentDataSource2_Inserted(object sender, SqlDataSourceStatusEventArgs e)
     {
         OleDbConnection con = (OleDbConnection)(e.Command.Connection);
@@ -64,6 +70,7 @@ public partial class AdminArea : System.Web.UI.Page {
             // scoped to that connection.
             lastInsertedAppointmentId = (int)cmdIdentity.ExecuteScalar();
         }
+        con.Close();
     }
     protected void ASPxScheduler1_ONAppointmentsInserted(object sender, PersistentObjectsEventArgs e)
     {

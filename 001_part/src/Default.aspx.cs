@@ -67,6 +67,12 @@ public partial class _Default : System.Web.UI.Page {
         // column.
         e.NewValues.Remove("ID");
     }
+    protected void appointmentDataSource_Inserting(object sender, SqlDataSourceCommandEventArgs e)
+    {
+        // Opened here, the connection stays open after the insert for the @@IDENTITY query in the
+        // Inserted handler, which closes it.
+        e.Command.Connection.Open();
+    }
     protected void appointmentDataSource_Inserted(object sender, SqlDataSourceStatusEventArgs e)
     {
         OleDbConnection con = (OleDbConnection)(e.Command.Connection);
@@ -76,6 +82,7 @@ public partial class _Default : System.Web.UI.Page {
         {
             lastInsertedAppointmentId = (int)cmdIdentity.ExecuteScalar();
         }
+        con.Close();
     }
     protected void PublicScheduler_PreparePopupMenu(object sender, DevExpress.Web.ASPxScheduler.PreparePopupMenuEventArgs e) {
         ASPxSchedulerPopupMenu menu = e.Menu;
