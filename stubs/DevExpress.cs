@@ -8,8 +8,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace DevExpress.XtraScheduler
 {
@@ -41,22 +43,16 @@ namespace DevExpress.Web.Data
 {
     public class ASPxDataDeletingEventArgs : EventArgs { public OrderedDictionary Values { get; internal set; } }
 
-    // What both controls share: their data source's view, its rows, and the command posted to them.
+    // What both controls share: their data source's rows and the command posted to them.
     public abstract class DataControl : Control, IPostBackEventHandler
     {
         protected DataSourceView View(string dataSourceId) => ((IDataSource)NamingContainer.FindControl(dataSourceId)).GetView("");
 
-        protected List<DataRowView> Rows(string dataSourceId)
-        {
-            List<DataRowView> rows = new List<DataRowView>();
-            View(dataSourceId).Select(DataSourceSelectArguments.Empty, data => { foreach (DataRowView row in data) rows.Add(row); });
-            return rows;
-        }
+        protected List<DataRowView> Rows(string dataSourceId) =>
+            ((DataView)((SqlDataSource)NamingContainer.FindControl(dataSourceId)).Select(DataSourceSelectArguments.Empty)).Cast<DataRowView>().ToList();
 
-        protected void Button(HtmlTextWriter writer, string command, string text)
-        {
+        protected void Button(HtmlTextWriter writer, string command, string text) =>
             writer.Write("<button type=\"submit\" name=\"{0}\" value=\"{1}\">{2}</button>", UniqueID, command, text);
-        }
 
         protected string Field(string name) => Page.Request.Form[UniqueID + "$" + name];
 
@@ -119,11 +115,7 @@ namespace DevExpress.Web.ASPxScheduler
         public event EventHandler<PreparePopupMenuEventArgs> PreparePopupMenu;
         Appointment saved;
 
-        public DateTime Start
-        {
-            get { return (DateTime?)ViewState["Start"] ?? DateTime.Today; }
-            set { ViewState["Start"] = value; }
-        }
+        public DateTime Start { get => (DateTime?)ViewState["Start"] ?? DateTime.Today; set => ViewState["Start"] = value; }
 
         // An appointment whose RecurrenceInfo is not empty is recurring.
         static bool Allows(UsedAppointmentType allowed, DataRowView row) =>
@@ -139,9 +131,9 @@ namespace DevExpress.Web.ASPxScheduler
             else if (command == "create" && OptionsCustomization.AllowAppointmentCreate != UsedAppointmentType.None)
                 Create();
             else if (command == "save" && row != null && Editable(row))
-                View(AppointmentDataSourceID).Update(new OrderedDictionary(), new OrderedDictionary { { "Subject", Field("subject" + key) }, { "ID", row["ID"] } }, new OrderedDictionary(), Done);
+                View(AppointmentDataSourceID).Update(null, new OrderedDictionary { { "Subject", Field("subject" + key) }, { "ID", row["ID"] } }, null, Done);
             else if (command == "delete" && row != null && Allows(OptionsCustomization.AllowAppointmentDelete, row))
-                View(AppointmentDataSourceID).Delete(new OrderedDictionary { { "ID", row["ID"] } }, new OrderedDictionary(), Done);
+                View(AppointmentDataSourceID).Delete(new OrderedDictionary { { "ID", row["ID"] } }, null, Done);
         }
 
         void Create()
@@ -191,9 +183,8 @@ namespace DevExpress.Web.ASPxScheduler
             writer.Write("</ul>");
             if (OptionsCustomization.AllowAppointmentCreate != UsedAppointmentType.None)
             {
-                writer.Write("<p>Subject <input name=\"{0}$subject\"> Car <input name=\"{0}$car\" type=\"number\"> Start <input name=\"{0}$start\" type=\"datetime-local\" value=\"{1:yyyy-MM-ddT09:00}\"> End <input name=\"{0}$end\" type=\"datetime-local\" value=\"{1:yyyy-MM-ddT10:00}\">", UniqueID, Start);
+                writer.Write("Subject <input name=\"{0}$subject\"> Car <input name=\"{0}$car\"> Start <input name=\"{0}$start\" value=\"{1:yyyy-MM-ddT09:00}\"> End <input name=\"{0}$end\" value=\"{1:yyyy-MM-ddT10:00}\">", UniqueID, Start);
                 Button(writer, "create", "Create");
-                writer.Write("</p>");
             }
             writer.Write("</div>");
         }
@@ -229,9 +220,8 @@ namespace DevExpress.Web.ASPxGridView
                 writer.Write("<tr>");
                 foreach (object value in row.Row.ItemArray)
                     writer.Write("<td>{0}</td>", HttpUtility.HtmlEncode(value));
-                writer.Write("<td>");
                 Button(writer, "delete:" + row[KeyFieldName], "Delete");
-                writer.Write("</td></tr>");
+                writer.Write("</tr>");
             }
             writer.Write("</table>");
         }

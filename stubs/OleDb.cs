@@ -1,7 +1,6 @@
 /*
- * Stand-in for Access's OLE DB provider, which Mono leaves unimplemented: OleDb's class names over
- * SQLite (Mono.Data.Sqlite), which reads Access's connection strings and positional ? parameters
- * as they are. Compiled into the site's assembly, these take the place of Mono's own OleDb types.
+ * Stand-in for Access's OLE DB provider, which Mono leaves unimplemented: OleDb's types over SQLite,
+ * which takes Access's connection strings and ? parameters as they are. They shadow Mono's own.
  */
 using System.Data.Common;
 using Mono.Data.Sqlite;

@@ -3,9 +3,7 @@
 <%@ Register Assembly="Security" Namespace="DevExpress.Web.ASPxGridView" TagPrefix="dxwgv" %>
 <!DOCTYPE html>
 <html>
-<head runat="server">
-    <title>Car schedule: administration</title>
-</head>
+<head><title>Car schedule: administration</title></head>
 <body>
     <form id="form1" runat="server">
         <h1>Car schedule: administration</h1>

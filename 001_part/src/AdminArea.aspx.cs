@@ -57,8 +57,7 @@ public partial class AdminArea : System.Web.UI.Page {
 
     protected void appointmentDataSource2_Inserting(object sender, SqlDataSourceCommandEventArgs e)
     {
-        // Opened here, the connection stays open after the insert for the @@IDENTITY query in the
-        // Inserted handler, which closes it.
+        // Left open after the insert for the @@IDENTITY query, which closes it.
         e.Command.Connection.Open();
     }
     protected void appointmentDataSource2_Inserted(object sender, SqlDataSourceStatusEventArgs e)

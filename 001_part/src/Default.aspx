@@ -2,9 +2,7 @@
 <%@ Register Assembly="Security" Namespace="DevExpress.Web.ASPxScheduler" TagPrefix="dxwschs" %>
 <!DOCTYPE html>
 <html>
-<head runat="server">
-    <title>Car schedule</title>
-</head>
+<head><title>Car schedule</title></head>
 <body>
     <form id="form1" runat="server">
         <h1>Car schedule</h1>

@@ -69,8 +69,7 @@ public partial class _Default : System.Web.UI.Page {
     }
     protected void appointmentDataSource_Inserting(object sender, SqlDataSourceCommandEventArgs e)
     {
-        // Opened here, the connection stays open after the insert for the @@IDENTITY query in the
-        // Inserted handler, which closes it.
+        // Left open after the insert for the @@IDENTITY query, which closes it.
         e.Command.Connection.Open();
     }
     protected void appointmentDataSource_Inserted(object sender, SqlDataSourceStatusEventArgs e)

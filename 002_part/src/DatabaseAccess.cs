@@ -32,12 +32,10 @@ public class DatabaseAccess
 		return Convert.ToInt32(command.ExecuteScalar()) > 0;
 	}
 
-	// stores every field of the user... OleDb parameters are positional, in the order of the columns
+	// stores every field of the user... OleDb parameters are positional, in the order of the table's columns
 	public void AddUsertoDB(User user)
 	{
-		OleDbCommand command = new OleDbCommand("INSERT INTO Users (Username, Password, EmailAddress, FirstName, LastName, " +
-			"Address1, Address2, City, StateProvince, Zipcode, Country, Telnumber, Gender, BirthDate, Optin1, Optin2, Optin3, " +
-			"DateCreated, LastAccessDate, AccessCount, AccessRights) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", connection);
+		OleDbCommand command = new OleDbCommand("INSERT INTO Users VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", connection);
 		object[] values = {user.Username, user.Password, user.EmailAddress, user.FirstName, user.LastName,
 			user.Address1, user.Address2, user.City, user.StateProvince, user.Zipcode, user.Country, user.Telnumber, user.Gender, user.BirthDate, user.Optin1, user.Optin2, user.Optin3,
 			user.DateCreated, user.LastAccessDate, user.AccessCount, user.AccessRights};

@@ -16,19 +16,14 @@
 		<p>City <input id="City" type="text" runat="server" /></p>
 		<p>State or province <input id="State" type="text" runat="server" /></p>
 		<p>Zip code <input id="Zip" type="text" runat="server" /></p>
-		<p>Country
-			<select name="Country">
-				<option>United Kingdom</option>
-				<option>United States</option>
-				<option>Other</option>
-			</select></p>
+		<p>Country <select name="Country"><option>United Kingdom</option><option>Other</option></select></p>
 		<p>Telephone <input id="TelNumber" type="text" runat="server" /></p>
 		<p>Gender <input id="GenderM" name="Gender" type="radio" runat="server" checked /> male
 			<input id="GenderF" name="Gender" type="radio" runat="server" /> female</p>
 		<p>Birth date (DD/MM/YYYY) <input id="BirthDate" type="text" runat="server" /></p>
-		<p><input id="Optin1" type="checkbox" runat="server" /> E-mail me news</p>
-		<p><input id="Optin2" type="checkbox" runat="server" /> E-mail me offers</p>
-		<p><input id="Optin3" type="checkbox" runat="server" /> E-mail me offers from partners</p>
+		<p><input id="Optin1" type="checkbox" runat="server" /> News by e-mail</p>
+		<p><input id="Optin2" type="checkbox" runat="server" /> Offers by e-mail</p>
+		<p><input id="Optin3" type="checkbox" runat="server" /> Partners' offers by e-mail</p>
 		<p><input id="SignupButton" type="submit" value="Sign up" runat="server" /></p>
 	</form>
 </body>
