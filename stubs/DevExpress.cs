@@ -220,8 +220,9 @@ namespace DevExpress.Web.ASPxGridView
                 writer.Write("<tr>");
                 foreach (object value in row.Row.ItemArray)
                     writer.Write("<td>{0}</td>", HttpUtility.HtmlEncode(value));
+                writer.Write("<td>");
                 Button(writer, "delete:" + row[KeyFieldName], "Delete");
-                writer.Write("</tr>");
+                writer.Write("</td></tr>");
             }
             writer.Write("</table>");
         }
