@@ -59,86 +59,94 @@ public class signup : System.Web.UI.Page
 		// Open DB connection...
         db = new DatabaseAccess(ConfigurationSettings.AppSettings["userDBFile"]);
 		db.Open();
-		// update the error message if needed...
-		string sError = "";
-		// see if we have error...
-		bool bFailedLogin = false;
-		// Check to see if this user already exists...
-		if(TextValidation.Validate_Username(this.Username.Value))
+		try
 		{
-			if(db.UsernameTaken(this.Username.Value))
+			// update the error message if needed...
+			string sError = "";
+			// see if we have error...
+			bool bFailedLogin = false;
+			// Check to see if this user already exists...
+			if(TextValidation.Validate_Username(this.Username.Value))
 			{
-				sError = sError + "<BR>User already Exists";
+				if(db.UsernameTaken(this.Username.Value))
+				{
+					sError = sError + "<BR>User already Exists";
+					bFailedLogin = true;
+				}
+			}
+			// capture the information into a user object...
+			User user = new User();
+			user.Username = this.Username.Value;
+			user.Password = this.Password1.Value;
+			user.SetNames(this.FirstName.Value, this.LastName.Value);
+			user.SetAddress(this.Address1.Value, this.Address2.Value,this.City.Value,this.State.Value,this.Zip.Value,Request.Form.Get("Country"));
+			user.EmailAddress = this.EmailAddress.Value;
+			user.Telnumber = this.TelNumber.Value;
+		
+			// getting the gender information into the db...
+			if(GenderM.Checked)
+				user.Gender = "male";
+			else
+				user.Gender = "female";
+		
+			// get the birthday value...
+			user.BirthDate = this.BirthDate.Value;
+			// get the optin options..
+			user.SetOptins(this.Optin1.Checked, this.Optin2.Checked, this.Optin3.Checked);
+
+			// -------------------------------
+			// make sure all data is compliant
+			// -------------------------------
+			if(!DetailsCheck.PreSignupValueCheck(this.Page, user))
+			{
+				// Close the DB connection...
+				db.Close();
+				// we are done1
+				return;
+			}
+			// -------------------------------
+		
+			// -------------------------------
+			// making sure password matches...
+			// -------------------------------
+			if(this.Password1.Value != this.Password2.Value)
+			{
+				sError = sError + "<BR>Passwords do not match";
 				bFailedLogin = true;
 			}
-		}
-		// capture the information into a user object...
-		User user = new User();
-		user.Username = this.Username.Value;
-		user.Password = this.Password1.Value;
-		user.SetNames(this.FirstName.Value, this.LastName.Value);
-		user.SetAddress(this.Address1.Value, this.Address2.Value,this.City.Value,this.State.Value,this.Zip.Value,Request.Form.Get("Country"));
-		user.EmailAddress = this.EmailAddress.Value;
-		user.Telnumber = this.TelNumber.Value;
-		
-		// getting the gender information into the db...
-		if(GenderM.Checked)
-			user.Gender = "male";
-		else
-			user.Gender = "female";
-		
-		// get the birthday value...
-		user.BirthDate = this.BirthDate.Value;
-		// get the optin options..
-		user.SetOptins(this.Optin1.Checked, this.Optin2.Checked, this.Optin3.Checked);
+			// set info about optional stuff...
+			user.DateCreated = System.DateTime.Now.ToString(); // today...
+			user.LastAccessDate = "01/01/2000"; //default...
+			user.AccessCount = 0;
+			user.AccessRights = "user"; //default
 
-		// -------------------------------
-		// make sure all data is compliant
-		// -------------------------------
-		if(!DetailsCheck.PreSignupValueCheck(this.Page, user))
+			// process for the datain this page...
+			if(bFailedLogin)
+			{
+				this.Page.Visible = false;
+				// Use the error-template...
+				ErrorHTML.UseErrorTemplate(ConfigurationSettings.AppSettings["errortemplate"],sError);   
+				// Close the DB connection...
+				db.Close();
+				// we are done...
+				return;
+			}
+		
+			// add user to database...
+			db.AddUsertoDB(user);
+			// Enable the User Cookie...
+			Cookies.EnableCookie(user.Username);
+			// Login the user...
+			this.Session["UserLoggedIn"] = true;
+			// Close the DB connection...
+			db.Close();
+			// redirect user to a secure page...
+			Response.Redirect(ConfigurationSettings.AppSettings["securepage"]);
+		}
+		finally
 		{
 			// Close the DB connection...
 			db.Close();
-			// we are done1
-			return;
 		}
-		// -------------------------------
-		
-		// -------------------------------
-		// making sure password matches...
-		// -------------------------------
-		if(this.Password1.Value != this.Password2.Value)
-		{
-			sError = sError + "<BR>Passwords do not match";
-			bFailedLogin = true;
-		}
-		// set info about optional stuff...
-		user.DateCreated = System.DateTime.Now.ToString(); // today...
-		user.LastAccessDate = "01/01/2000"; //default...
-		user.AccessCount = 0;
-		user.AccessRights = "user"; //default
-
-		// process for the datain this page...
-		if(bFailedLogin)
-		{
-            this.Page.Visible = false;
-            // Use the error-template...
-			ErrorHTML.UseErrorTemplate(ConfigurationSettings.AppSettings["errortemplate"],sError);   
-			// Close the DB connection...
-			db.Close();
-			// we are done...
-			return;
-		}
-		
-		// add user to database...
-		db.AddUsertoDB(user);
-        // Enable the User Cookie...
-        Cookies.EnableCookie(user.Username);
-        // Login the user...
-        this.Session["UserLoggedIn"] = true;
-        // Close the DB connection...
-        db.Close();
-        // redirect user to a secure page...
-        Response.Redirect(ConfigurationSettings.AppSettings["securepage"]);
     }
 }
