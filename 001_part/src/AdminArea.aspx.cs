@@ -73,7 +73,6 @@ public partial class AdminArea : System.Web.UI.Page {
     }
     protected void ASPxScheduler1_ONAppointmentsInserted(object sender, PersistentObjectsEventArgs e)
     {
-        int insertedAppointmentCount = e.Objects.Count;
         Appointment appointment = (Appointment)e.Objects[0];
         ASPxSchedulerStorage storage = (ASPxSchedulerStorage)sender;
         // Gives the scheduler's stored appointment the database key, so later edits and deletes

@@ -51,7 +51,6 @@ public partial class _Default : System.Web.UI.Page {
         PublicScheduler.OptionsCustomization.AllowDisplayAppointmentForm = AllowDisplayAppointmentForm.Never;
     }
     protected void PublicScheduler_AppointmentsInserted(object sender, DevExpress.XtraScheduler.PersistentObjectsEventArgs e) {
-        int insertedAppointmentCount = e.Objects.Count;
         Appointment appointment = (Appointment)e.Objects[0];
         ASPxSchedulerStorage storage = (ASPxSchedulerStorage)sender;
         // Only the first inserted object receives the key, which matches the one-row insert that
