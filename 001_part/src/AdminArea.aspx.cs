@@ -84,7 +84,7 @@ public partial class AdminArea : System.Web.UI.Page {
     protected void GridView1_ONRowDeleting(object sender, DevExpress.Web.Data.ASPxDataDeletingEventArgs e)
     {
         // Получаем id автомобиля из удаляемой строки
-        int _id = Convert.ToInt32(e.Values["ID"]);
+        int carId = Convert.ToInt32(e.Values["ID"]);
         // Uses the appointment data source's connection string, so the cars and bookings are
         // reached in the same database as the appointments.
         using (OleDbConnection con = new OleDbConnection(appointmentDataSource2.ConnectionString))
@@ -92,25 +92,25 @@ public partial class AdminArea : System.Web.UI.Page {
             con.Open();
             // Bookings are deleted before the car, so no booking row is left pointing at a deleted
             // car ID. OLE DB parameters are positional, so the name passed is only a label.
-            using (OleDbCommand insertCommand = new OleDbCommand("DELETE FROM CarScheduling WHERE CarId = ?", con))
+            using (OleDbCommand deleteCommand = new OleDbCommand("DELETE FROM CarScheduling WHERE CarId = ?", con))
             {
-                insertCommand.Parameters.AddWithValue("CarId", _id);
-                insertCommand.ExecuteNonQuery();
+                deleteCommand.Parameters.AddWithValue("CarId", carId);
+                deleteCommand.ExecuteNonQuery();
             }
-            using (OleDbCommand insertCommand = new OleDbCommand("DELETE FROM Cars WHERE ID = ?", con))
+            using (OleDbCommand deleteCommand = new OleDbCommand("DELETE FROM Cars WHERE ID = ?", con))
             {
-                insertCommand.Parameters.AddWithValue("ID", _id);
-                insertCommand.ExecuteNonQuery();
+                deleteCommand.Parameters.AddWithValue("ID", carId);
+                deleteCommand.ExecuteNonQuery();
             }
             // Перечитываем данные в источниках данных.
             AdminScheduler.DataBind();
             GridView1.DataBind();
             // After the rebinding, the car's booking delete runs once more and the scheduler is
             // rebound again.
-            using (OleDbCommand insertCommand = new OleDbCommand("DELETE FROM CarScheduling WHERE CarId = ?", con))
+            using (OleDbCommand deleteCommand = new OleDbCommand("DELETE FROM CarScheduling WHERE CarId = ?", con))
             {
-                insertCommand.Parameters.AddWithValue("CarId", _id);
-                insertCommand.ExecuteNonQuery();
+                deleteCommand.Parameters.AddWithValue("CarId", carId);
+                deleteCommand.ExecuteNonQuery();
             }
             AdminScheduler.DataBind();
         }
